@@ -52,7 +52,7 @@ public class LetterScript : MonoBehaviour {
     /// <summary>
     /// Shared by every tile, so the seven hints count across the whole board, not per tile.
     /// </summary>
-    static int start = 0;
+    static int hintsShown = 0;
     void OnMouseDown() {
         // Tiles whose letter is a digit from 1 to 4 are added as a bomb only when no chain is
         // active; they then fall through to the normal chain logic below as well.
@@ -65,9 +65,9 @@ public class LetterScript : MonoBehaviour {
 
 
         if (GameBoard.letters.Count == 0) {
-            if (start < 7) {
+            if (hintsShown < 7) {
                 StartCoroutine(writeTitleTextScript("Click on any adjacent letter tile to form a 3-letter word or greater."));
-                start++;
+                hintsShown++;
             }
             
             gameObject.GetComponent<Renderer>().material.color = Color.cyan;
@@ -75,9 +75,9 @@ public class LetterScript : MonoBehaviour {
             GameBoard.counterOn = true;
 
         } else if (!GameBoard.letters.Contains(this)) {
-            if (start < 7) {
+            if (hintsShown < 7) {
                 StartCoroutine(writeTitleTextScript("Double click on last letter to submit word."));
-                start++;
+                hintsShown++;
             }
 
             // Row and column are stored as strings and must parse as integers, or int.Parse throws

@@ -18,7 +18,7 @@ public class ScriptTests
         GameBoard.letters.Clear();
         GameBoard.counterOn = GameBoard.bomb = GameBoard.doubleClick = GameBoard.mouseOff = false;
         GameBoard.counter = 5f;
-        typeof(LetterScript).GetField("start", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
+        typeof(LetterScript).GetField("hintsShown", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
         outText = new GameObject("outText").AddComponent<TextMeshProUGUI>();
     }
 
